@@ -50,7 +50,7 @@ public class AdsTest : MonoBehaviour
     //call this function form button click
     public void firbaseEventCall()
     {
-
+        AddsManager.Instance.LogEvent("Test_Event");
     }
 
 

@@ -136,6 +136,7 @@ public class Task : MonoBehaviour
     {
         if (showEffectOnDiabling && effectOnDiable)
         {
+            Instantiate(effectOnDiable, transform.position, transform.rotation);
         }
     }
 

@@ -67,8 +67,7 @@ public class TaskManager : MonoBehaviour
                 Invoke("GameComplete", 1);
             }
             UIController.instence.TaskComplete(completed, txtNextTask, taskNumber);
-            // Logs nextTaskIndex - 1; after the last task this is -2.
-            AddsManager.Instance.LogEvent("TaskComplete_" + (nextTaskIndex - 1));
+            AddsManager.Instance.LogEvent("TaskComplete_" + taskNumber);
         }
     }
 

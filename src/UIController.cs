@@ -92,6 +92,7 @@ public class UIController : MonoBehaviour
 
     public void OnCLickWatchVideo()
     {
+        AddsManager.Instance.ShowRewardedAd("gameover", 0);
     }
 
     public void OnClickShowPopup(GameObject popup)

@@ -122,5 +122,6 @@ public class WeaponSelection : MonoBehaviour {
    
     public void ShowRewardedAd()
     {
+        AddsManager.Instance.ShowRewardedAd("cash", 1000);
     }
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelsController : MonoBehaviour
+{
+    public static bool isGameOver;
+}
