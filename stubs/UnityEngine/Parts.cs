@@ -1,7 +1,6 @@
 // Stands in for the Unity engine: math, physics, camera, sound, UI, pointer events and scenes, plain,
 // with only what the game's scripts, the other stand-ins and the example call.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using N = System.Numerics;
 
@@ -21,7 +20,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
