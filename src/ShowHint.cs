@@ -37,7 +37,8 @@ public class ShowHint : MonoBehaviour {
         UIController.instence.popupAskHint.SetActive(false);
         UIController.instence.popupHint.SetActive(true);
         // Hints are indexed by task number, so the array needs an entry for every task; after all
-        // tasks are done, the index is -1.
-        UIController.instence.HintText.text = HintTextForEachTask[TaskManager.instance.FindNextTaskIndex()];
+        // tasks are done, the index is -1 and the hint is empty.
+        int nextTaskIndex = TaskManager.instance.FindNextTaskIndex();
+        UIController.instence.HintText.text = nextTaskIndex != -1 ? HintTextForEachTask[nextTaskIndex] : string.Empty;
     }
 }

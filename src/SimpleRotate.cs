@@ -15,6 +15,7 @@ public class SimpleRotate : MonoBehaviour
     void OnEnable()
     {
         Panel = gameObject;
+        LeanTween.cancel(Panel);
 
         LeanTween.rotateAround(Panel, Vector3.up, 90, time).setEase(easeType).setLoopPingPong();
 

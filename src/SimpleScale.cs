@@ -16,6 +16,7 @@ public class SimpleScale : MonoBehaviour
     void OnEnable()
     {
         Panel = gameObject.GetComponent<RectTransform>();
+        LeanTween.cancel(gameObject);
 
 
         LeanTween.scale(Panel, finalSize, time).setEase(easeType).setLoopPingPong();

@@ -74,9 +74,11 @@ public class TaskManager : MonoBehaviour
     void GameComplete()
     {
         
-        // Completing the game wipes all saved progress, so the next run starts from the first
-        // task.
-        PlayerPrefs.DeleteAll();        
+        // Completing the game wipes the saved tasks, so the next run starts from the first task.
+        for (int i = 0; i < taskInfo.Length; i++)
+        {
+            PlayerPrefs.DeleteKey("Task" + i);
+        }
         UIController.instence.popupGameComplete.SetActive(true);
         AddsManager.Instance.ShowAdds();
         AddsManager.Instance.LogEvent("Game_Complete");

@@ -44,8 +44,7 @@ public class UIController : MonoBehaviour
         // Resets time scale in case the scene was loaded while paused.
         Time.timeScale = 1 ;        
         instence = gameObject.GetComponent<UIController>();
-        // The task list opens on its own only on the first run; reset and game completion delete
-        // this flag.
+        // The task list opens on its own only on the first run; reset deletes this flag.
         if(PlayerPrefs.GetInt( "isFirstTime" , 0) == 0)
         {
             PlayerPrefs.SetInt("isFirstTime", 1);

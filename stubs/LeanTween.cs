@@ -1,6 +1,6 @@
 // Stands in for LeanTween, the tweening add-on: alpha, move, scale and rotateAround over game time,
-// with a delay, an ease and a ping-pong loop; only what SimpleFade, SimpleMove, SimpleRotate and
-// SimpleScale call.
+// with a delay, an ease, a ping-pong loop and cancel; only what SimpleFade, SimpleMove, SimpleRotate
+// and SimpleScale call.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -77,6 +77,8 @@ public class LeanTween : MonoBehaviour
         Quaternion from = g.transform.rotation;
         return add(g, time, 0, (d, t) => g.transform.rotation = Quaternion.AngleAxis(degrees * t, axis) * from);
     }
+
+    public static void cancel(GameObject g) => tweens.RemoveAll(d => d.target == g || d.target is Component c && c.gameObject == g);
 
     /// <summary>Only the driver advances the tweens, so they move once a frame however many LeanTweens exist.</summary>
     void Update()

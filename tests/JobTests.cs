@@ -242,9 +242,12 @@ public class JobTests : IDisposable
         Assert.Contains("TaskComplete_2", log.ToString());
         Assert.Contains("TaskComplete_1", log.ToString());
         Assert.False(Shown("GameCompletePopup"));
+        Do("enter ShowHint Player", "ShowHint btnGetHint");
+        Assert.DoesNotContain("Exception", log.ToString());
         Do("wait 1");
         Assert.True(Shown("GameCompletePopup") && Shown("RateUsPopup"));
         Assert.Equal(0, PlayerPrefs.GetInt("Task1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("isFirstTime"));
         Assert.Contains("Analytics event: Game_Complete", log.ToString());
     }
 
