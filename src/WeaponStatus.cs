@@ -23,7 +23,7 @@ public class WeaponStatus : MonoBehaviour {
 	public void updateGunStatus(int gunID) 
 	{
 		// Any status other than exactly "Unlocked" shows the buy controls.
-		if (PrefsManager.getGunStatus (gunID) == "Unlocked") {
+		if (PrefsManager.getGunStatus (gunID) == PrefsManager.unLocked) {
 			buyBtn.SetActive(false);
 			pricePanel.SetActive(false);
 			playBtn.SetActive(true);
