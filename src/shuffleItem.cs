@@ -3,12 +3,12 @@ using UnityEngine;
 public class shuffleItem : MonoBehaviour {
     public void NextItem()
     {
-        GameObject itemToDrop = pickupItem.GetPickedItem();
-        if (itemToDrop)
+        GameObject heldItem = pickupItem.GetPickedItem();
+        if (heldItem)
         {
-            itemToDrop.SetActive(false);
+            heldItem.SetActive(false);
             // Wraps from the last item to the first. With 3 items, index 2 moves to (2+1)%3 = 0.
-            int i = (pickupItem.inHandItems.IndexOf(itemToDrop) + 1) % pickupItem.inHandItems.Count;
+            int i = (pickupItem.inHandItems.IndexOf(heldItem) + 1) % pickupItem.inHandItems.Count;
             pickupItem.inHandItems[i].SetActive(true);
             pickupItem.SetPickedItem(pickupItem.inHandItems[i]);
         }
