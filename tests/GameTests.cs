@@ -7,12 +7,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of shared/JOBS.md, each run through the example's scenes and commands.</summary>
-public class JobTests : IDisposable
+/// <summary>Each test plays a part of the game through the example's scenes and commands.</summary>
+public class GameTests : IDisposable
 {
     readonly StringWriter log = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.path = Path.GetTempFileName();
         Console.SetOut(log);
